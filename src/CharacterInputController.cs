@@ -81,12 +81,13 @@ void FixedUpdate(){
     // diagonal movement so both axes sum to 1
    
         if (InputMapToCircular) {
-            // Keeps diagonals inside a circle. For raw (1,1), horizontal becomes sqrt(0.5)=0.707,
-            // and vertical then uses that value: sqrt(1-0.25)=0.866.
+            // Keeps diagonals inside a circle: raw (1,1) becomes (0.707, 0.707). Both use the
+            // raw values.
+            float rawHorizontalInput = horizontalInput;
             horizontalInput *= Mathf.Sqrt(1 - 0.5f * (verticalInput * 
                                                       verticalInput));
-            verticalInput *= Mathf.Sqrt(1 - 0.5f * (horizontalInput * 
-                                                    horizontalInput));
+            verticalInput *= Mathf.Sqrt(1 - 0.5f * (rawHorizontalInput * 
+                                                    rawHorizontalInput));
         }
         if(Input.GetKey(KeyCode.Q)){
 
