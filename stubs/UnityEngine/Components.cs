@@ -103,8 +103,8 @@ namespace UnityEngine.AI
     public class NavMeshAgent : Behaviour
     {
         bool hasDestination;
+        Vector3 destination;
         public float speed { get; set; } = 3.5f;
-        public Vector3 destination { get; private set; }
 
         public bool SetDestination(Vector3 target)
         {

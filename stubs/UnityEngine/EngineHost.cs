@@ -37,7 +37,7 @@ namespace UnityEngine
             (Time.time, Time.deltaTime, Time.timeScale) = (0, 0, 1);
         }
 
-        /// <summary>An object that neither runs nor is found by tag; Instantiate makes live copies of it.</summary>
+        /// <summary>An object that neither runs nor is found by tag (make its children here too); Instantiate makes live copies of it.</summary>
         public static GameObject Prefab(string name) => new GameObject(name, false);
 
         public static void Press(KeyCode key) { held.Add(key); pressed.Add(key); }
