@@ -28,11 +28,11 @@ public bool Gun { get; private set; }
 private float filteredForwardInput = 0f;
 private float filteredTurnInput = 0f;
 
-private waterControllerScript waterSpary;
+private waterControllerScript waterSpray;
 
   void Start() {
       // The water controller must be child index 5. WaterSprayController relies on the same index.
-      waterSpary = (waterControllerScript) gameObject.transform.GetChild(5).GetComponent(typeof(waterControllerScript));
+      waterSpray = (waterControllerScript) gameObject.transform.GetChild(5).GetComponent(typeof(waterControllerScript));
   }
 
 
@@ -50,13 +50,13 @@ void FixedUpdate(){
         axe.SetActive(false);
         waterGun.SetActive(true);
         weapon = false;
-        waterSpary.setEnable();
+        waterSpray.setEnable();
       }
       else {
         waterGun.SetActive(false);
         axe.SetActive(true);
         weapon = true;
-        waterSpary.setDisable();
+        waterSpray.setDisable();
 
       }
     }
@@ -65,12 +65,12 @@ void FixedUpdate(){
       // T toggles spraying only while the gun is visible, based on the spray object's active
       // state.
       if (waterGun.activeInHierarchy) {
-      if (waterSpary.gameObject.activeInHierarchy) {
-        waterSpary.setDisable();
+      if (waterSpray.gameObject.activeInHierarchy) {
+        waterSpray.setDisable();
        }
        else {
         Debug.Log("I am press T");
-        waterSpary.setEnable();
+        waterSpray.setEnable();
        }
       }
     }
