@@ -32,7 +32,7 @@ private waterControllerScript waterSpray;
 
   void Start() {
       // The water controller must be child index 5. WaterSprayController relies on the same index.
-      waterSpray = (waterControllerScript) gameObject.transform.GetChild(5).GetComponent(typeof(waterControllerScript));
+      waterSpray = gameObject.transform.GetChild(5).GetComponent<waterControllerScript>();
   }
 
 

@@ -21,7 +21,7 @@ public class FireDamageController : MonoBehaviour
     {
 
         // The first child of HealthUI must hold the Slider.
-        slider = (Slider) HealthUI.transform.GetChild(0).GetComponent(typeof(Slider));
+        slider = HealthUI.transform.GetChild(0).GetComponent<Slider>();
     }
 
     public void SetHealthUI(float health){

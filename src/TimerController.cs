@@ -36,14 +36,14 @@ public class TimerController : MonoBehaviour
 
         // HealthUI's third child must hold the Slider. civlians needs at least six children, each
         // with a civilianRsecue, and index order maps to rescueObject through rescueObject5.
-        slider = (Slider) HealthUI.transform.GetChild(2).GetComponent(typeof(Slider));
+        slider = HealthUI.transform.GetChild(2).GetComponent<Slider>();
 
-        rescueObject = (civilianRsecue) civlians.transform.GetChild(0).GetComponent(typeof(civilianRsecue));
-        rescueObject1 = (civilianRsecue) civlians.transform.GetChild(1).GetComponent(typeof(civilianRsecue));
-        rescueObject2 = (civilianRsecue) civlians.transform.GetChild(2).GetComponent(typeof(civilianRsecue));
-        rescueObject3 = (civilianRsecue) civlians.transform.GetChild(3).GetComponent(typeof(civilianRsecue));
-        rescueObject4= (civilianRsecue) civlians.transform.GetChild(4).GetComponent(typeof(civilianRsecue));
-        rescueObject5= (civilianRsecue) civlians.transform.GetChild(5).GetComponent(typeof(civilianRsecue));
+        rescueObject = civlians.transform.GetChild(0).GetComponent<civilianRsecue>();
+        rescueObject1 = civlians.transform.GetChild(1).GetComponent<civilianRsecue>();
+        rescueObject2 = civlians.transform.GetChild(2).GetComponent<civilianRsecue>();
+        rescueObject3 = civlians.transform.GetChild(3).GetComponent<civilianRsecue>();
+        rescueObject4= civlians.transform.GetChild(4).GetComponent<civilianRsecue>();
+        rescueObject5= civlians.transform.GetChild(5).GetComponent<civilianRsecue>();
         increased = false;
         increased1 = false;
         increased2 = false;

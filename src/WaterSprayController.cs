@@ -17,12 +17,12 @@ public class WaterSprayController : MonoBehaviour
     {
 
         // HealthUI's second child must hold the water Slider.
-        slider = (Slider) HealthUI.transform.GetChild(1).GetComponent(typeof(Slider));
+        slider = HealthUI.transform.GetChild(1).GetComponent<Slider>();
         // The tank starts full regardless of the Inspector value.
         waterHealth = 100.0f;
         cc = this.gameObject.GetComponent<CharacterInputController>();
         // Same child index 5 as CharacterInputController uses.
-        wc = (waterControllerScript) gameObject.transform.GetChild(5).GetComponent(typeof(waterControllerScript));
+        wc = gameObject.transform.GetChild(5).GetComponent<waterControllerScript>();
     }
 
     public void SetHealthUI(float health){
