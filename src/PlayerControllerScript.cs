@@ -37,27 +37,24 @@ public class PlayerControllerScript : MonoBehaviour
 
     void FixedUpdate()
     {
-        Vector3 vDirection = transform.TransformDirection(Vector3.forward);   
-
-        Vector3 movement1 = new Vector3(0.0f, 0.0f, movementY);
-        Vector3 movement = new Vector3(movementX, 0.0f, 0.0f);
+        Vector3 movement = new Vector3(0.0f, 0.0f, movementY);
         // Normalising a z-only vector turns any nonzero stick value into ±1, so speed is
         // all-or-nothing: 0.3 becomes 1.
-        movement1.Normalize();
+        movement.Normalize();
 
         AnimatorStateInfo currTransition = anim.GetCurrentAnimatorStateInfo(0);
         // While the base layer plays Heal or Axe, forward movement stops but turning continues.
         if (currTransition.IsName("Heal") || currTransition.IsName("Axe"))
         {
-            movement1 = Vector3.zero;
-            movement1.Normalize();
+            movement = Vector3.zero;
+            movement.Normalize();
 
         }
 
 
         // Time.deltaTime inside FixedUpdate equals the fixed step, so speed 10 gives 10 units per
         // second in local space.
-        transform.Translate(movement1 * speed * Time.deltaTime);
+        transform.Translate(movement * speed * Time.deltaTime);
         if (movementX > 0)
         {
             transform.Rotate(Vector3.up, rotationSpeed * Time.deltaTime);
