@@ -15,7 +15,7 @@ public class setFire : MonoBehaviour
         int randomIndex = Random.Range(0, numChildren);
         // Random.Range with ints excludes the top value, so this always picks a valid child; with
         // no children GetChild(0) throws.
-        FiredObject = gameObject.transform.GetChild(Random.Range(0, numChildren)).transform.gameObject;
+        FiredObject = gameObject.transform.GetChild(randomIndex).gameObject;
     }
 
     // Update is called once per frame
